@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+using Random = UnityEngine.Random;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loads the MainMenu scene in the background and sets the loading bar from its progress.
+/// </summary>
+public class PlayTweenLoading : MonoBehaviour {
+
+
+
+	public Slider loadingBar;
+	// Use this for initialization
+	void Start () {
+		StarLoading ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void StarLoading() {
+		
+		StartCoroutine(Loading());
+	}
+
+	IEnumerator Loading () {
+		var asyncOp = Application.LoadLevelAsync("MainMenu");//get it to load a new scene in the background 
+		
+		// The bar is set only once, before the first yield, so it shows the progress at that
+		// moment and is not updated while the load continues.
+		loadingBar.value = asyncOp.progress;
+		yield return asyncOp;   
+		Debug.Log("Loading complete");
+	}
+}
