@@ -33,10 +33,11 @@ public class PlayTweenLoading : MonoBehaviour {
 	IEnumerator Loading () {
 		var asyncOp = Application.LoadLevelAsync("MainMenu");//get it to load a new scene in the background 
 		
-		// The bar is set only once, before the first yield, so it shows the progress at that
-		// moment and is not updated while the load continues.
 		loadingBar.value = asyncOp.progress;
-		yield return asyncOp;   
+		while (!asyncOp.isDone) {
+			yield return null;
+			loadingBar.value = asyncOp.progress;
+		}
 		Debug.Log("Loading complete");
 	}
 }
