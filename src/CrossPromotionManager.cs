@@ -55,7 +55,9 @@ public class CrossPromotionManager : MonoBehaviour {
 	// Init freacross PRomotion
 	void Init() {
 		crossPromotionInfo = new CrossPromotionInfo ();
+		FullScreenProtraitTexture = new Texture2D (10, 10, TextureFormat.DXT1, false);
 		FullScreenLandscapeTexture = new Texture2D (10, 10, TextureFormat.DXT1, false);
+		SmallPromoTexture = new Texture2D (10, 10, TextureFormat.DXT1, false);
 	}
 
 	/// <summary>
@@ -72,6 +74,8 @@ public class CrossPromotionManager : MonoBehaviour {
 		Debug.Log (www.text);
 		if (string.IsNullOrEmpty (www.error)) {
 			StartCoroutine ("ShowLandscapeCrossPromo");
+			StartCoroutine ("ShowProtriatCrossPromo");
+			StartCoroutine ("ShowSmallCrossPromo");
 		
 		}
 	}

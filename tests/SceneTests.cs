@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,11 +16,13 @@ public class Scene {
 	public readonly List<float> barValues = new List<float> ();
 
 	public Scene () {
+		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + PromoServer.Start ());
 		GameObject loading = new GameObject ("Loading");
 		Slider bar = loading.AddComponent<Slider> ();
 		loading.AddComponent<PlayTweenLoading> ().loadingBar = bar;
 		new GameObject ("DataManager").AddComponent<DataManager> ();
-		new GameObject ("WebManager").AddComponent<WebManager> ();
+		new GameObject ("WebManager").AddComponent<WebManager> ().GameID = 1;
+		new GameObject ("CrossPromotionManager").AddComponent<CrossPromotionManager> ().GameID = 1;
 		new GameObject ("AdsManager").AddComponent<AdsManager> ();
 		new GameObject ("VedioRewardManager").AddComponent<VedioRewardManager> ();
 		new GameObject ("DialogManager").AddComponent<DialogManager> ();
@@ -47,6 +52,20 @@ public class SceneTests : IClassFixture<Scene> {
 			Console.SetOut (output);
 		}
 		return printed.ToString ();
+	}
+
+	/// <summary>
+	/// Plays the engine's part for one coroutine that yields WWWs, and returns the last one.
+	/// </summary>
+	static WWW Drive (IEnumerator routine) {
+		WWW www = null;
+		while (routine.MoveNext ()) {
+			www = (WWW) routine.Current;
+			while (!www.isDone) {
+				Engine.RunFrame ();
+			}
+		}
+		return www;
 	}
 
 	[Fact]
@@ -101,5 +120,40 @@ public class SceneTests : IClassFixture<Scene> {
 		dialogs.IsGameOverReview = 0;
 		WebManager.Instance.CurrentGameData.Islive = 0;
 		Assert.Equal (string.Empty, Run (dialogs.ShowDialogBoxOnGameOver, "Yes\nYes\n"));
+	}
+
+	[Fact]
+	public void GameSettingsComeFromTheServer () {
+		WebManager.Instance.GameID = 2;
+		Assert.Null (Drive (WebManager.Instance.LoadGameData ()).error);
+		GameData data = WebManager.Instance.CurrentGameData;
+		Assert.Equal ("Sky Racer", data.Name);
+		Assert.Equal (new [] { 0, 0, 1, 0, 1 }, new [] { data.Islive, data.Chartboost, data.Leadbolt, data.AdmobBanner, data.AdmobFullScreen });
+	}
+
+	[Fact]
+	public void CrossPromotionHoldsTheXmlAndItsImages () {
+		CrossPromotionManager promo = CrossPromotionManager.Instance;
+		Assert.Equal (2, promo.crossPromotionInfo.ID);
+		Assert.Equal ("Sky Racer", promo.crossPromotionInfo.AdName);
+		Assert.Equal ("http://promo-server.example/skyracer-portrait.png", promo.GetProtriatImagePath ());
+		Assert.Equal ("https://play.google.com/store/apps/details?id=com.examplestudio.skyracer", promo.crossPromotionInfo.URL);
+		Texture2D[] textures = { promo.FullScreenProtraitTexture, promo.FullScreenLandscapeTexture, promo.SmallPromoTexture };
+		Assert.Equal (new [] { "6x9", "9x6", "3x3" }, textures.Select (texture => texture.width + "x" + texture.height));
+	}
+
+	[Fact]
+	public void UnknownGameKeepsItsSettingsAndLoadsNoImage () {
+		GameData data = WebManager.Instance.CurrentGameData = new GameData ();
+		WebManager.Instance.GameID = 99;
+		Assert.NotNull (Drive (WebManager.Instance.LoadGameData ()).error);
+		Assert.Same (data, WebManager.Instance.CurrentGameData);
+
+		CrossPromotionManager promo = CrossPromotionManager.Instance;
+		promo.GameID = 99;
+		Texture2D small = promo.SmallPromoTexture;
+		Assert.NotNull (Drive (promo.LoadXML ()).error);
+		Assert.False (Engine.RunFrame ());
+		Assert.Equal (3, small.width);
 	}
 }
