@@ -17,16 +17,7 @@ public class Scene {
 
 	public Scene () {
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + PromoServer.Start ());
-		GameObject loading = new GameObject ("Loading");
-		Slider bar = loading.AddComponent<Slider> ();
-		loading.AddComponent<PlayTweenLoading> ().loadingBar = bar;
-		new GameObject ("DataManager").AddComponent<DataManager> ();
-		new GameObject ("WebManager").AddComponent<WebManager> ().GameID = 1;
-		new GameObject ("CrossPromotionManager").AddComponent<CrossPromotionManager> ().GameID = 1;
-		new GameObject ("AdsManager").AddComponent<AdsManager> ();
-		new GameObject ("VedioRewardManager").AddComponent<VedioRewardManager> ();
-		new GameObject ("DialogManager").AddComponent<DialogManager> ();
-		new GameObject ("Character_Selection_Screen").AddComponent<CharacterSelectionController> ();
+		Slider bar = Program.BuildScene (1);
 		while (Engine.RunFrame ()) {
 			barValues.Add (bar.value);
 		}
