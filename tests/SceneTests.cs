@@ -14,6 +14,7 @@ using Xunit;
 /// </summary>
 public class Scene {
 	public readonly List<float> barValues = new List<float> ();
+	public readonly GameData settings;
 
 	public Scene () {
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + PromoServer.Start ());
@@ -21,6 +22,7 @@ public class Scene {
 		while (Engine.RunFrame ()) {
 			barValues.Add (bar.value);
 		}
+		settings = WebManager.Instance.CurrentGameData;
 	}
 }
 
@@ -115,11 +117,9 @@ public class SceneTests : IClassFixture<Scene> {
 
 	[Fact]
 	public void GameSettingsComeFromTheServer () {
-		WebManager.Instance.GameID = 2;
-		Assert.Null (Drive (WebManager.Instance.LoadGameData ()).error);
-		GameData data = WebManager.Instance.CurrentGameData;
-		Assert.Equal ("Sky Racer", data.Name);
-		Assert.Equal (new [] { 0, 0, 1, 0, 1 }, new [] { data.Islive, data.Chartboost, data.Leadbolt, data.AdmobBanner, data.AdmobFullScreen });
+		GameData data = scene.settings;
+		Assert.Equal ("Dragon Hunt", data.Name);
+		Assert.Equal (new [] { 1, 1, 1, 1, 1 }, new [] { data.Islive, data.Chartboost, data.Leadbolt, data.AdmobBanner, data.AdmobFullScreen });
 	}
 
 	[Fact]
