@@ -70,14 +70,14 @@ public class DialogManager : MonoBehaviour {
 				NativeDialogs.Instance.ShowPromptMessageBox (string.Empty, "Please send us your suggestion. ", string.Empty,
 					new string[] { "Send" },
 					true,
-					(string prompt, string btnClose) => {
-					if (btnClose.Equals ("Send")) {
+					(string prompt, string btnSend) => {
+					if (btnSend.Equals ("Send")) {
 						NativeDialogs.Instance.ShowMessageBox (string.Empty, "Thanks",
 							new string[] { "Close" },
 							true,
-							(string buttondd) => {
+							(string btnClose) => {
 
-							if (buttondd.Equals ("Close")) {
+							if (btnClose.Equals ("Close")) {
 								IsReviewPlaced = 1;
 						
 								ReviewProcessCanceled = 1;
@@ -107,9 +107,9 @@ public class DialogManager : MonoBehaviour {
 
 				// Opening the store counts as completing the review and grants the mystery item
 				// through the character selection screen, if that screen is loaded.
-				GameObject charSlectionScreen = GameObject.Find ("Character_Selection_Screen");
-				if (charSlectionScreen != null) {
-					characterSelectionController = charSlectionScreen.GetComponent<CharacterSelectionController>();
+				GameObject charSelectionScreen = GameObject.Find ("Character_Selection_Screen");
+				if (charSelectionScreen != null) {
+					characterSelectionController = charSelectionScreen.GetComponent<CharacterSelectionController>();
 					if(characterSelectionController != null) {
 						characterSelectionController.PurchaseSucess();
 					}
@@ -120,7 +120,7 @@ public class DialogManager : MonoBehaviour {
 				NativeDialogs.Instance.ShowMessageBox (string.Empty, "Thanks",
 					new string[] { "Close" },
 					true,
-					(string buttondd) => {
+					(string btnClose) => {
 					
 					IsReviewPlaced = 1;
 					
