@@ -25,7 +25,7 @@ public class AdsManager : MonoBehaviour {
 	public static AdsManager Instance { get; private set; }
 	BannerView bannerView;
 	InterstitialAd interstitial;
-	bool isFirstTIme = true;
+	bool isFirstTime = true;
 	#endregion
 	/// <summary>
 	/// A second copy created by a later scene load destroys itself, so only the first object keeps

@@ -17,7 +17,7 @@ public class PlayTweenLoading : MonoBehaviour {
 	public Slider loadingBar;
 	// Use this for initialization
 	void Start () {
-		StarLoading ();
+		StartLoading ();
 	}
 	
 	// Update is called once per frame
@@ -25,7 +25,7 @@ public class PlayTweenLoading : MonoBehaviour {
 	
 	}
 
-	void StarLoading() {
+	void StartLoading() {
 		
 		StartCoroutine(Loading());
 	}
